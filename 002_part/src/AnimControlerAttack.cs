@@ -134,8 +134,8 @@ public class AnimControlerAttack : MonoBehaviour
 			velositydamage = velosity;
 		
 			if (hp <= 0) {
-					if (!AnimControler.is_first_kill) {
-							AnimControler.is_first_kill = true;
+					if (!AnimControlerAttack.is_first_kill) {
+							AnimControlerAttack.is_first_kill = true;
 					}
 					is_dead = true;
 					gameManager.cur_target++;

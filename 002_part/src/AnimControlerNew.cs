@@ -101,8 +101,8 @@ private Vector3 velositydamage;
 			velositydamage = velosity;
 		
 			if (hp <= 0) {
-					if (!AnimControler.is_first_kill) {
-							AnimControler.is_first_kill = true;
+					if (!AnimControlerNew.is_first_kill) {
+							AnimControlerNew.is_first_kill = true;
 					}
 					is_dead = true;
 					gameManager.cur_target++;

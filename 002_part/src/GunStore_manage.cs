@@ -346,14 +346,16 @@ public class GunStore_manage : MonoBehaviour {
 	//Sound Buttons Controller Control BTN Nusìk Sound on/Off
 	public void BtnSoundControl(){
 
-		if (PlayerPrefs.GetInt ("Sound") == 1) {
+		if (PlayerPrefs.GetInt ("sound") == 1) {
+			BtnClickSound.Play ();
 		}
 
 	}
 	//Sound Buttons Controller Control BTN Nusìk Sound on/Off
 	public void BtnGunSwipeControl(){
 		
-		if (PlayerPrefs.GetInt ("Sound") == 1) {
+		if (PlayerPrefs.GetInt ("sound") == 1) {
+			GunSwipeSound.Play ();
 		}
 		
 	}

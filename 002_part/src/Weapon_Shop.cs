@@ -15,8 +15,8 @@ public class Weapon_Shop : MonoBehaviour {
 		
 		Initialize ();
 		
-		// _isInitialized becomes true only in billingSupportedEvent, so it is still false right
-		// after Initialize.
+		// _isInitialized becomes true only in billingSupportedEvent, which billing reports when it
+		// is supported.
 		if (!_isInitialized)
 			return;
 		
@@ -24,7 +24,7 @@ public class Weapon_Shop : MonoBehaviour {
 	
 
 	public void RemoveAds(){
-		
+		Billing.purchaseProduct (SKU_REMOVE_ADS);
 	}
 
 	
@@ -43,19 +43,32 @@ public class Weapon_Shop : MonoBehaviour {
 	bool _isInitialized = false;
 
 	void OnEnable(){
+		Billing.billingSupportedEvent += billingSupportedEvent;
+		Billing.billingNotSupportedEvent += billingNotSupportedEvent;
+		Billing.queryInventoryFailedEvent += queryInventoryFailedEvent;
+		Billing.purchaseFailedEvent += purchaseFailedEvent;
+		Billing.consumePurchaseFailedEvent += consumePurchaseFailedEvent;
+		Billing.transactionRestoredEvent += OnTransactionRestored;
 	}
 	void OnDisable(){
+		Billing.billingSupportedEvent -= billingSupportedEvent;
+		Billing.billingNotSupportedEvent -= billingNotSupportedEvent;
+		Billing.queryInventoryFailedEvent -= queryInventoryFailedEvent;
+		Billing.purchaseFailedEvent -= purchaseFailedEvent;
+		Billing.consumePurchaseFailedEvent -= consumePurchaseFailedEvent;
+		Billing.transactionRestoredEvent -= OnTransactionRestored;
 	}
 	
 	private void Initialize(){
-	
+		Billing.init ();
 	}
 	
 	//Called when user has bought something before
 	private void OnTransactionRestored(string Sku){
 		
 		Debug.Log ("OnTransactionRestored");
-		
+		if (Sku == SKU_REMOVE_ADS)
+			PlayerPrefs.SetInt ("Inapp", 1);
 	}
 	string _label = string.Empty;
 	private void billingSupportedEvent() {
