@@ -35,7 +35,7 @@ public static class Program
 		while (EngineLoop.Frame(dt)) { }
 	}
 
-	static void Command(string[] w)
+	public static void Command(params string[] w)
 	{
 		int frames = 1;
 		if (w[0] == "key") Input.keysDown.Add(Enum.Parse<KeyCode>(w[1]));

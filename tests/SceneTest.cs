@@ -43,17 +43,8 @@ public abstract class SceneTest
 		for (int i = 0; i < System.Math.Round(seconds / Program.dt); i++) Program.Step();
 	}
 
-	protected static void Tap(float x, float y)
-	{
-		Input.touches = new[] { new Touch { phase = TouchPhase.Began, position = new Vector2(x, y) } };
-		Program.Step();
-	}
-
-	protected static void Escape()
-	{
-		Input.keysDown.Add(KeyCode.Escape);
-		Program.Step();
-	}
+	protected static void Tap(int x, int y) => Program.Command("touch", x.ToString(), y.ToString());
+	protected static void Escape() => Program.Command("key", "Escape");
 
 	protected static T Find<T>(string name) => EngineLoop.objects.First(o => o.name == name).GetComponent<T>();
 	protected static bool Active(string name) => EngineLoop.objects.Any(o => o.name == name && o.activeSelf);
