@@ -57,6 +57,14 @@ public class LevelTests : SceneTest
 		PlayerPrefs.SetInt("sound", 0);
 		Find<UIController>("UIController").GameOverUI("main");
 		Assert.Equal(0, Count("click: plays"));
+
+		foreach (var button in new[] { "retry", "main" }) {
+			Level();
+			Find<UIController>("UIController").GamePauseUI("pause");
+			Find<UIController>("UIController").GamePauseUI(button);
+			Program.Step();
+			Assert.Equal(1, Time.timeScale);
+		}
 	}
 
 	[Fact]
@@ -157,12 +165,16 @@ public class LevelTests : SceneTest
 		hyena.ApplyDamage(100, default);
 		Assert.True(AnimControlerNew.is_first_kill);
 		Assert.Equal(2, player.cur_target);
+		var at = new[] { buffalo.transform.position, hyena.transform.position };
 		Wait(0.3f);
 		Assert.Equal("death", anim.clip.name);
+		Assert.True(anim.IsPlaying("death"));
+		Assert.True(hyena.GetComponent<Animation>().IsPlaying("death"));
 		buffalo.ApplyDamage(60, default);
 		Assert.Equal(2, player.cur_target);
 		Wait(3.7f);
 		Assert.Contains(buffalo.gameObject, EngineLoop.objects);
+		Assert.Equal(at, new[] { buffalo.transform.position, hyena.transform.position });
 		Wait(0.4f);
 		Assert.DoesNotContain(buffalo.gameObject, EngineLoop.objects);
 	}

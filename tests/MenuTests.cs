@@ -9,7 +9,7 @@ public class MenuTests : SceneTest
 	{
 		Load("MainMenu");
 		Assert.Contains("Unity Ads initialised: game id YOUR_GAME_ID, test mode False", Debug.lines);
-		Assert.Contains("Unity Ads: asked to show, not ready", Debug.lines);
+		Assert.DoesNotContain("Unity Ads: asked to show, not ready", Debug.lines);
 		Assert.Contains("Firebase Analytics: join_group group_id=MainMenu", Debug.lines);
 		Assert.Equal("1000", Find<Text>("Cash").text);
 

@@ -116,11 +116,11 @@ public class MenuSound : MonoBehaviour {
 								if (is_Sound_On == temp) {
 										is_Sound_On = false;
 										menuSound.texture = Sound_tex_off [0] as Texture;
-					audio.PlayOneShot(click);
 										PlayerPrefs.SetInt ("sound", 0);
 								} else {
 										is_Sound_On = true;
 										menuSound.texture = Sound_tex_on [0] as Texture;
+					audio.PlayOneShot(click);
 										PlayerPrefs.SetInt ("sound", 1);
 								
 				

@@ -64,6 +64,8 @@ public class AnimControlerAttack : MonoBehaviour
 	// Update is called once per frame
 	void Update ()
 	{
+		if (is_dead)
+			return;
 		// Tags other than these three play no run clip.
 		if(isRun){
 			if(myTransform.gameObject.tag == "Buffalo"){

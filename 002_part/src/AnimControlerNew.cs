@@ -55,6 +55,8 @@ private Vector3 velositydamage;
 	// Update is called once per frame
 	void Update ()
 	{
+			if (is_dead)
+				return;
 			gameObject.GetComponent<Animation> ().Play ("Run");
 		float distance = Vector3.Distance( myTransform.position,targetobj.position);
 		

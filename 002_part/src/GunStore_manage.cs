@@ -325,7 +325,7 @@ public class GunStore_manage : MonoBehaviour {
 				// Cash is reread from PlayerPrefs, not from the label. Example: 500 saved and
 				// gunPrice 300 leaves 200.
 				PlayerPrefs.SetInt ("Cash", PlayerPrefs.GetInt ("Cash") - gunPrice);
-				totalCashText.text = "$ " + PlayerPrefs.GetInt ("Cash").ToString ();
+				totalCashText.text = PlayerPrefs.GetInt ("Cash").ToString ();
 				
 				buy_button.SetActive (false);
 				equipe_button.SetActive (true);

@@ -22,7 +22,8 @@ public class MainMenuManager : MonoBehaviour {
         //this is a unity ads initialize code below
 
         Advertisement.Initialize("YOUR_GAME_ID", false); // game id placeholder
-        Advertisement.Show();
+        if (PlayerPrefs.GetInt("Inapp") == 0 && Advertisement.IsReady())
+            Advertisement.Show();
         FirebaseAnalytics.LogEvent(FirebaseAnalytics.EventJoinGroup,
 FirebaseAnalytics.ParameterGroupId, "MainMenu");
 

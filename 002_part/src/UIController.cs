@@ -64,8 +64,8 @@ public class UIController : MonoBehaviour {
             Debug.Log("paused");
             AdsManager.Instance.ShowHeyzappUnityAndAdmob();
             pauseMenu.SetActive(true);
-            // Zero timeScale freezes time-scaled movement while the pause menu is open. Resume
-            // sets it back to 1.
+            // Zero timeScale freezes time-scaled movement while the pause menu is open. Resume,
+            // retry and main set it back to 1.
             Time.timeScale = 0f;
         }
         //Game Resume
@@ -82,11 +82,13 @@ public class UIController : MonoBehaviour {
         //Retry button pressed
         else if (btnName == "retry")
         {
+            Time.timeScale = 1f;
             SceneManager.LoadScene(SceneManager.GetActiveScene().buildIndex); //retry game
         }
         //Main button pressed
         else if (btnName == "main")
         {
+            Time.timeScale = 1f;
             SceneManager.LoadScene("MainMenu"); //load main menu
         }
     }
