@@ -165,7 +165,7 @@ public class AnimControlerAttack : MonoBehaviour
 	IEnumerator WaitAttack ()
 	{
 			for(int i =0;i<=5;i++){
-				GameObject go = Instantiate(Resources.Load("hit")) as GameObject;
+				Instantiate(Resources.Load("hit"));
 				yield return new WaitForSeconds (.3f);
 				Destroy (gameObject);
 				yield return new WaitForSeconds (.2f);

@@ -129,7 +129,7 @@ private Vector3 velositydamage;
 	IEnumerator WaitAttack ()
 	{
 			for(int i =0;i<=5;i++){
-				GameObject go = Instantiate(Resources.Load("hit")) as GameObject;
+				Instantiate(Resources.Load("hit"));
 				yield return new WaitForSeconds (.3f);
 				Destroy (gameObject);
 				yield return new WaitForSeconds (.2f);

@@ -25,10 +25,10 @@ public class MenuSound : MonoBehaviour {
 				
 		if (is_Sound_On) {
 			Debug.Log ("sound on");
-			menuSound.texture=Sound_tex_on[0] as Texture;
+			menuSound.texture=Sound_tex_on[0];
 				} else {
 			Debug.Log("sound on");
-			menuSound.texture = Sound_tex_off[0] as Texture;
+			menuSound.texture = Sound_tex_off[0];
 				}
 				
 	}
@@ -54,10 +54,10 @@ public class MenuSound : MonoBehaviour {
 							is_Sound_On = false;
 							if (is_Sound_On) {
 					Debug.Log ("sound on selector");
-					menuSound.texture=Sound_tex_on[0] as Texture;
+					menuSound.texture=Sound_tex_on[0];
 				} else {
 					Debug.Log("sound off selector");
-					menuSound.texture = Sound_tex_off[0] as Texture;
+					menuSound.texture = Sound_tex_off[0];
 				}
 				// The click plays only when the toggle leaves sound on, so switching off is
 				// silent.
@@ -71,9 +71,9 @@ public class MenuSound : MonoBehaviour {
 						{
 							is_Sound_On = true;
 							if(is_Sound_On == true )
-								menuSound.texture = Sound_tex_on[0] as Texture;
+								menuSound.texture = Sound_tex_on[0];
 							else
-								menuSound.texture = Sound_tex_off[0] as Texture;
+								menuSound.texture = Sound_tex_off[0];
 								PlayerPrefs.SetInt("sound",1);
 						}
 						
@@ -89,10 +89,10 @@ public class MenuSound : MonoBehaviour {
 		public virtual void OnMouseEnter() {
 		if (is_Sound_On) {
 			Debug.Log ("sound on selector");
-			menuSound.texture=Sound_tex_on[0] as Texture;
+			menuSound.texture=Sound_tex_on[0];
 				} else {
 			Debug.Log("sound off selector");
-			menuSound.texture = Sound_tex_off[0] as Texture;
+			menuSound.texture = Sound_tex_off[0];
 				}
 				if(is_Sound_On == true)
 				audio.PlayOneShot(click);
@@ -101,25 +101,24 @@ public class MenuSound : MonoBehaviour {
 	public virtual void OnMouseExit() {
 		if (is_Sound_On) {
 			Debug.Log ("sound on selector");
-			menuSound.texture=Sound_tex_on[0] as Texture;
+			menuSound.texture=Sound_tex_on[0];
 				} else {
 			Debug.Log("sound off selector");
-			menuSound.texture = Sound_tex_off[0] as Texture;
+			menuSound.texture = Sound_tex_off[0];
 				}
 	}
 	
 		public virtual void OnMouseUp() {
-				bool temp = true;
 				// On iPhone and Android the touch loop in Update handles the toggle, so mouse
 				// input is ignored there to keep one tap from toggling twice.
 				if (!IsMobile ())
-								if (is_Sound_On == temp) {
+								if (is_Sound_On == true) {
 										is_Sound_On = false;
-										menuSound.texture = Sound_tex_off [0] as Texture;
+										menuSound.texture = Sound_tex_off [0];
 										PlayerPrefs.SetInt ("sound", 0);
 								} else {
 										is_Sound_On = true;
-										menuSound.texture = Sound_tex_on [0] as Texture;
+										menuSound.texture = Sound_tex_on [0];
 					audio.PlayOneShot(click);
 										PlayerPrefs.SetInt ("sound", 1);
 								
