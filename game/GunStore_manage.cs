@@ -343,7 +343,7 @@ public class GunStore_manage : MonoBehaviour {
 		}
 	}
 
-	//Sound Buttons Controller Control BTN Nusìk Sound on/Off
+	//Sound Buttons Controller Control BTN Music Sound on/Off
 	public void BtnSoundControl(){
 
 		if (PlayerPrefs.GetInt ("sound") == 1) {
@@ -351,7 +351,7 @@ public class GunStore_manage : MonoBehaviour {
 		}
 
 	}
-	//Sound Buttons Controller Control BTN Nusìk Sound on/Off
+	//Sound Buttons Controller Control BTN Music Sound on/Off
 	public void BtnGunSwipeControl(){
 		
 		if (PlayerPrefs.GetInt ("sound") == 1) {
